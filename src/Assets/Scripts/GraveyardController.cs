@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class GraveyardController : ComboWordController 
+{
+	#region MemberFunctions
+	public override void DestroyWord()
+	{	
+		currentColour.a = 1f;
+		
+		transform.position = new Vector3(-1000f, 0f, 0f);
+		
+		GameObject gameManagerObject = GameObject.Find("GameManager");
+		GameManager gameManager = gameManagerObject.GetComponent<GameManager>();
+		
+		gameManager.DeactivateGraveyardCombo(this);
+	}
+	#endregion
+}
