@@ -166,6 +166,7 @@ public class GameManager : MonoBehaviour
 	protected DefenceScript defenceScript;
 	
 	//The type of map displayed
+	public static class MAP_TYPE { public const int MAP_STRAIGHT_LINE = 0; public const int MAP_CENTRE = 1; }
 	protected int mapType;
 	
 	//The type of game the player is playing
@@ -2178,7 +2179,7 @@ public class GameManager : MonoBehaviour
         {
             GameObject temp = Instantiate(doggyZombiePrefab) as GameObject;
             DoggyController zombie = temp.GetComponent<DoggyController>();
-            zombie.SetScreenBounds(CalculateMaxHeight(), CalculateMinHeight(), CalculateMaxHorizValue(), CalculateMinHorizValue());
+            zombie.SetScreenBounds(CalculateMaxHorizValue(), CalculateMinHorizValue(), CalculateMaxHeight(), CalculateMinHeight());
             zombie.SetStartPosition(GetRandomStartingPos());
             doggyZombieActiveList.Add(zombie);
         }

@@ -261,6 +261,7 @@ public class EndScreenController : MonoBehaviour {
         Manager.Instance().score = 0;
 
         loadingScreen.transform.localPosition = new Vector3(0,0, -60f);
+        Application.LoadLevel("Main Menu");
     }
 
    public void FacebookButtonPressed()
