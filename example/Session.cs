@@ -56,7 +56,7 @@ public class Session
 	public void Swipe(float x1, float y1, float x2, float y2)
 	{
 		Touch(TouchPhase.Began, x1, y1);
-		int steps = Math.Max(1, (int)Math.Ceiling(Math.Sqrt((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1)) / 40.0));
+		int steps = Math.Max(1, (int)Math.Ceiling(Math.Sqrt((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1)) / 80.0));
 		for (int i = 1; i <= steps; i++) Touch(TouchPhase.Moved, x1 + (x2 - x1) * i / steps, y1 + (y2 - y1) * i / steps);
 		Touch(TouchPhase.Ended, x2, y2);
 	}
@@ -150,7 +150,7 @@ public class Session
 		}
 		foreach (SpriteText t in All<SpriteText>().Where(t => !t.IsHidden() && t.Text != "" && Visible(t)))
 		{
-			screen.Append("text " + t.name + ": " + t.Text + "\n");
+			screen.Append("text " + t.name.Replace("(Clone)", "") + ": " + t.Text + "\n");
 		}
 		foreach (UIStateToggleBtn b in All<UIStateToggleBtn>().Where(b => !b.IsHidden() && Visible(b)))
 		{
@@ -164,7 +164,7 @@ public class Session
 		foreach (GameObject o in Host.Objects.Where(o => o.active && Enemies.Contains(o.tag)))
 		{
 			Vector3 p = main.WorldToScreenPoint(o.transform.position);
-			if (OnScreen(p)) screen.Append(o.tag.ToLowerInvariant() + " " + o.name + " at " + (int)p.x + " " + (int)p.y + "\n");
+			if (OnScreen(p)) screen.Append(o.tag.ToLowerInvariant() + " " + o.name.Replace("(Clone)", "") + " at " + (int)p.x + " " + (int)p.y + "\n");
 		}
 		return screen.ToString();
 	}

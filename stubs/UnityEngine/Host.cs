@@ -276,7 +276,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				{
-					if (!f.IsNotSerialized) f.SetValue(target, CopyValue(f.GetValue(source), copies));
+					if (!f.IsDefined(typeof(NonSerializedAttribute), false)) f.SetValue(target, CopyValue(f.GetValue(source), copies));
 				}
 			}
 		}

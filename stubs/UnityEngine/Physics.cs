@@ -117,16 +117,17 @@ namespace UnityEngine
 		// to the behaviours of both objects.
 		internal static void SendTriggers(HashSet<(Collider, Collider)> before, out HashSet<(Collider, Collider)> now)
 		{
-			now = new HashSet<(Collider, Collider)>();
+			List<(Collider, Collider)> pairs = new List<(Collider, Collider)>();
 			List<Collider> colliders = ActiveColliders();
 			for (int i = 0; i < colliders.Count; i++)
 			{
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
-					if (colliders[i].gameObject != colliders[j].gameObject && colliders[i].Overlaps(colliders[j])) now.Add((colliders[i], colliders[j]));
+					if (colliders[i].gameObject != colliders[j].gameObject && colliders[i].Overlaps(colliders[j])) pairs.Add((colliders[i], colliders[j]));
 				}
 			}
-			foreach ((Collider, Collider) pair in now)
+			now = new HashSet<(Collider, Collider)>(pairs);
+			foreach ((Collider, Collider) pair in pairs)
 			{
 				string message = before.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter";
 				Notify(pair.Item1, message, pair.Item2);

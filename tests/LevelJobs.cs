@@ -1,0 +1,98 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Jobs 6-8: playing a level, combos and words, the Homewares weapons.
+public class LevelJobs : Play
+{
+	[Fact]
+	public void SwipesKillZombiesThatOtherwiseHurtTheDefence()
+	{
+		Choose("SetSceneAsUrban", "SurvivalPressed");
+		Assert.Contains("text tapText: TAP TO START", Screen);
+		Press("StartGamePressed");
+		game.Wait(1.5f);
+		Assert.Contains("text countdown: 2", Screen);
+		Assert.True(Level.GetIsPaused());
+		game.Wait(1.6f);
+		Assert.False(Level.GetIsPaused());
+
+		Slash(Next("Zombie", 5f));
+		game.Wait(0.6f);
+		Assert.Contains("text scoreText: 1", Screen);
+		Assert.Equal(1, Field<int>(Level, "currentZombieKills"));
+
+		Transform fence = Level.fenceObject.transform;
+		bool shook = false;
+		for (int i = 0; i < 300 && Screen.Contains("normalLifeText: 99"); i++)
+		{
+			game.Wait(Session.FrameTime);
+			shook |= fence.localPosition.x != 380f;
+		}
+		Assert.Contains("text normalLifeText: 89", Screen);
+		Assert.True(shook);
+
+		Press("PauseButtonPressed");
+		Vector3[] before = Seen("Zombie");
+		game.Wait(1f);
+		Assert.Equal(before, Seen("Zombie"));
+		Press("PlayButtonPressed");
+		game.Wait(0.1f);
+		Assert.False(Level.GetIsPaused());
+	}
+
+	[Fact]
+	public void KillsInOneSwipeGiveBonusPointsAndAWord()
+	{
+		PlayLevel("SetSceneAsUrban", "LastStandPressed", "OutsidePressed");
+		game.Wait(2f);
+		game.Swipe(330f, 630f, 330f, 10f);
+		int kills = Field<int>(Level, "currentZombieKills");
+		Assert.Equal(3, kills);
+		game.Wait(0.1f);
+		Assert.Contains("text scoreText: " + (kills + 50), Screen);
+		Assert.Matches("word: (JUICY|GROOVY)!", Screen);
+	}
+
+	[Fact]
+	public void BloodUnlocksTheHomewaresWeapons()
+	{
+		PlayLevel("SetSceneAsUrban", "SurvivalPressed");
+		Assert.Contains("toggle gnomeButton: Disabled (disabled)", Screen);
+		Level.ChangeBloodLevel(600f);
+		game.Wait(8f);
+		Assert.Contains("toggle gnomeButton: Available\n", Screen);
+		Assert.Contains("toggle nukeButton: Available\n", Screen);
+
+		game.Toggle("gnomeButton");
+		Vector3 z = Next("Zombie", 5f);
+		game.Touch(TouchPhase.Began, z.x + 40f, z.y);
+		game.Wait(1f);
+		Assert.Equal(1, Field<int>(Level, "gnomeKills"));
+
+		game.Toggle("gunButton");
+		z = Next("Zombie", 5f);
+		game.Touch(TouchPhase.Began, 300f, z.y);
+		for (int i = 0; i < 30; i++) game.Touch(TouchPhase.Stationary, 300f, z.y);
+		Assert.True(Field<int>(Level, "gunKills") > 0);
+
+		Level.ChangeBloodLevel(600f);
+		game.Wait(3f);
+		game.Toggle("nukeButton");
+		Next("Zombie", 5f);
+		game.Touch(TouchPhase.Began, 500f, 300f);
+		game.Wait(0.2f);
+		Assert.All(Host.Objects.Where(o => o.active && o.tag == "Zombie" && Mathf.Abs(o.transform.position.x) < 480f), o => Assert.True(o.GetComponent<ZombieController>().IsKilled()));
+		Assert.True(Field<int>(Level, "gasKills") > 0);
+		game.Wait(1f);
+		Assert.Contains("toggle gnomeButton: Available (disabled)", Screen);
+
+		Level.ChangeBloodLevel(600f);
+		game.Wait(8f);
+		game.Toggle("mowerButton");
+		z = Next("Zombie", 5f);
+		game.Touch(TouchPhase.Began, z.x + 40f, z.y);
+		game.Wait(0.5f);
+		Assert.True(Field<int>(Level, "mowerKills") > 0);
+	}
+}
