@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6-8: playing a level, combos and words, the Homewares weapons.
+// Jobs 6-10: playing a level, combos and words, the two weapon sets, the modes.
 public class LevelJobs : Play
 {
 	[Fact]
@@ -94,5 +94,65 @@ public class LevelJobs : Play
 		game.Touch(TouchPhase.Began, z.x + 40f, z.y);
 		game.Wait(0.5f);
 		Assert.True(Field<int>(Level, "mowerKills") > 0);
+	}
+
+	[Fact]
+	public void BloodUnlocksTheNanoWeaponsOnceBought()
+	{
+		BuyUpgrade();
+		Press("ToggleArmory", "SetWeaponHUDAsNano", "SetSceneAsUrban", "SurvivalPressed");
+		game.Wait(0.2f);
+		Press("StartGamePressed");
+		game.Wait(3.1f);
+		Level.ChangeBloodLevel(600f);
+		Defend(8f);
+		Assert.Contains("toggle bombButton: Available\n", Screen);
+
+		game.Toggle("bombButton");
+		ZombieController zombie = GameObject.Find("genericZombie(Clone)").GetComponent<ZombieController>();
+		zombie.SetStartPosition(new Vector3(137f, 196f, 196f));
+		game.Touch(TouchPhase.Began, 480f, 320f);
+		game.Wait(0.3f);
+		Assert.True(zombie.IsKilled());
+
+		Level.ChangeBloodLevel(600f);
+		game.Toggle("laserSwordButton");
+		Defend(5f);
+		game.Toggle("beamCannonButton");
+		Vector3 z = Next("Zombie", 10f, 450f);
+		int kills = Field<int>(Level, "currentZombieKills");
+		game.Touch(TouchPhase.Began, 700f, z.y);
+		for (int i = 0; i < 30; i++) game.Touch(TouchPhase.Stationary, 700f, z.y);
+		game.Touch(TouchPhase.Ended, 700f, z.y);
+		Assert.True(Field<int>(Level, "currentZombieKills") > kills);
+
+		game.Toggle("laserSwordButton");
+		Defend(1f);
+		game.Toggle("laserGateButton");
+		z = Next("Zombie", 10f, 450f);
+		game.Touch(TouchPhase.Began, 700f, z.y);
+		kills = Field<int>(Level, "currentZombieKills");
+		game.Wait(4f);
+		Assert.True(Field<int>(Level, "currentZombieKills") > kills);
+
+		game.Toggle("turretButton");
+		game.Touch(TouchPhase.Began, 480f, 320f);
+		kills = Field<int>(Level, "currentZombieKills");
+		game.Wait(5f);
+		Assert.True(Field<int>(Level, "currentZombieKills") > kills);
+	}
+
+	[Fact]
+	public void FreakoutEndsWhenItsNinetySecondsAreUp()
+	{
+		PlayLevel("SetSceneAsUrban", "LastStandPressed", "OutsidePressed");
+		Assert.Contains("text timeText: 89", Screen);
+		game.Wait(2f);
+		Assert.Contains("text timeText: 87", Screen);
+		SetField(Level, "currentTime", 1f);
+		game.Wait(1.5f);
+		Assert.True(Field<bool>(Level, "timeUp"));
+		game.Wait(6f);
+		Assert.Contains("text gameTypeText: FREAKOUT!: OUTSIDE", Screen);
 	}
 }

@@ -55,6 +55,17 @@ public abstract class Play : IDisposable
 		game.Wait(0.2f);
 	}
 
+	// From the splashes to the scene select panel with the upgrade bought: only this test's
+	// own call makes the billing stand-in answer paid.
+	protected void BuyUpgrade()
+	{
+		IABAndroid.answer = IABAndroid.Answer.Paid;
+		game.Wait(5.5f);
+		Press("PlayPressed", "SetSceneAsShopping", "PurchaseUpgradeOne");
+		game.Wait(1.1f);
+		Press("PurchaseSuccessOKPressed");
+	}
+
 	// Chosen, tapped to start, counted in.
 	protected void PlayLevel(params string[] handlers)
 	{
@@ -80,21 +91,48 @@ public abstract class Play : IDisposable
 		return seen.ToArray();
 	}
 
-	// Waits, a frame at a time, for one to come on screen.
-	protected Vector3 Next(string tag, float seconds)
+	// Waits, a frame at a time, for one to come on screen (left of the given screen x).
+	protected Vector3 Next(string tag, float seconds, float leftOf = 960f)
 	{
 		for (float t = 0; t < seconds; t += Session.FrameTime)
 		{
-			if (Seen(tag).Length > 0) return Seen(tag)[0];
+			foreach (Vector3 p in Seen(tag))
+			{
+				if (p.x < leftOf) return p;
+			}
 			game.Wait(Session.FrameTime);
 		}
 		throw new Xunit.Sdk.XunitException("no " + tag + " came on screen");
+	}
+
+	// Swipes down the outside defence again and again, killing the zombies that reach it.
+	protected void Defend(float seconds)
+	{
+		for (float t = 0; t < seconds; t += 22 * Session.FrameTime)
+		{
+			game.Swipe(810f, 630f, 810f, 10f);
+			game.Swipe(740f, 10f, 740f, 630f);
+		}
 	}
 
 	// A short swipe down across the point, just ahead of a walker.
 	protected void Slash(Vector3 at)
 	{
 		game.Swipe(at.x + 10f, at.y + 80f, at.x + 10f, at.y - 80f);
+	}
+
+	protected static void SetField(object owner, string name, object value)
+	{
+		for (Type t = owner.GetType(); t != null; t = t.BaseType)
+		{
+			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+			if (f != null)
+			{
+				f.SetValue(owner, value);
+				return;
+			}
+		}
+		throw new ArgumentException(name);
 	}
 
 	protected static T Field<T>(object owner, string name)
