@@ -218,9 +218,9 @@ static partial class Scenes
 		game.litter3Prefab = Crossing<LitterScript>("litter3", -300f, 300f, 250f, 60f);
 		GameObject fog = Obj("graveyardFog", null);
 		GraveyardParalaxScript drift = fog.AddComponent<GraveyardParalaxScript>();
-		drift.minStartX = -700f; drift.maxStartX = -600f; drift.minStartY = -250f; drift.maxStartY = 250f;
+		drift.minStartX = -470f; drift.maxStartX = -400f; drift.minStartY = -250f; drift.maxStartY = 250f;
 		drift.minEndX = 600f; drift.maxEndX = 700f; drift.minEndY = -250f; drift.maxEndY = 250f;
-		drift.moveSpeed = 60f;
+		drift.moveSpeed = 150f;
 		game.graveyardFog = Prefab(fog);
 	}
 

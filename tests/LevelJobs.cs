@@ -109,7 +109,7 @@ public class LevelJobs : Play
 		Assert.Contains("toggle bombButton: Available\n", Screen);
 
 		game.Toggle("bombButton");
-		ZombieController zombie = GameObject.Find("genericZombie(Clone)").GetComponent<ZombieController>();
+		ZombieController zombie = Walker();
 		zombie.SetStartPosition(new Vector3(137f, 196f, 196f));
 		game.Touch(TouchPhase.Began, 480f, 320f);
 		game.Wait(0.3f);

@@ -115,6 +115,13 @@ public abstract class Play : IDisposable
 		}
 	}
 
+	// A zombie the level is running (not one waiting in a pool).
+	protected ZombieController Walker()
+	{
+		Next("Zombie", 10f);
+		return Field<System.Collections.Generic.IList<ZombieController>>(Level, "activeZombies")[0];
+	}
+
 	// A short swipe down across the point, just ahead of a walker.
 	protected void Slash(Vector3 at)
 	{
