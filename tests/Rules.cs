@@ -102,6 +102,22 @@ public class Rules : Play
 	}
 
 	[Fact]
+	public void AnActiveNanoBombStaysActiveWhenTappedAgain()
+	{
+		BuyUpgrade();
+		Press("ToggleArmory", "SetWeaponHUDAsNano", "SetSceneAsUrban", "SurvivalPressed");
+		game.Wait(0.2f);
+		Press("StartGamePressed");
+		game.Wait(3.1f);
+		Level.ChangeBloodLevel(600f);
+		Defend(8f);
+		game.Toggle("bombButton");
+		game.Toggle("bombButton");
+		Assert.Contains("toggle bombButton: Active\n", Screen);
+		Assert.Equal(5, Level.GetCurrentWeapon());
+	}
+
+	[Fact]
 	public void SurvivalRegainsLowLifeThenFallsBackInside()
 	{
 		PlayLevel("SetSceneAsUrban", "SurvivalPressed");

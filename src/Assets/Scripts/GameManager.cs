@@ -1223,11 +1223,11 @@ public class GameManager : MonoBehaviour
 			mowerStateChanged = false;
 			gunStateChanged = false;
         }
-        else if(nukeButton.StateName == "Available")
+        else if(toggleButton.StateName == "Available")
 		{
 			if(nukeActive)
 			{
-				nukeButton.SetState(1);
+				toggleButton.SetState(1);
 			}
 		}
 
