@@ -11,8 +11,8 @@ public class EndJobs : Play
 	void ScoreAndLose()
 	{
 		PlayLevel("SetSceneAsUrban", "LastStandPressed", "OutsidePressed");
-		game.Wait(2f);
-		game.Swipe(330f, 630f, 330f, 10f);
+		LineUp(3, -100f);
+		game.Swipe(380f, 630f, 380f, 10f);
 		for (int i = 0; i < 600 && !Field<bool>(Level, "endGame"); i++) game.Wait(Session.FrameTime);
 		Press("PressedQuickEnd");
 		game.Wait(0.5f);

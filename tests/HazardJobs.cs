@@ -15,18 +15,16 @@ public class HazardJobs : Play
 	{
 		PlayLevel("SetSceneAsUrban", "SurvivalPressed");
 		SetField(Level, "gameTime", 59.95f);
+		Level.ChangeBloodLevel(600f);
 		for (int i = 0; i < 60 && First("Granny") == null; i++) Defend(0.7f);
 		Assert.Equal(-367.451294f, Level.bossWarningObject.transform.localPosition.x);
 		for (int i = 0; i < 30 && First("Cat") == null; i++) Defend(0.7f);
 		Assert.NotNull(First("Cat"));
 		Assert.Equal(-1000f, Level.bossWarningObject.transform.localPosition.x);
 
-		GrannyController granny = First("Granny").GetComponent<GrannyController>();
-		for (int i = 0; i < 40 && !granny.IsKilled(); i++)
-		{
-			Slash(Level.mainCamera.WorldToScreenPoint(granny.transform.position));
-			Defend(0.1f);
-		}
+		game.Toggle("nukeButton");
+		game.Touch(TouchPhase.Began, 480f, 320f);
+		game.Wait(0.2f);
 		Assert.Equal(1, Field<int>(Level, "currentGrannyKills"));
 	}
 
@@ -38,10 +36,11 @@ public class HazardJobs : Play
 		Slash(Next("Doggy", 30f));
 		GameObject dog = Host.Objects.First(o => o.tag == "TransformedDoggy");
 		Level.ChangeBloodLevel(600f);
-		game.Wait(2f);
+		Defend(4f);
+		Assert.Equal("DOGGY_ATTACK", Field<object>(dog.GetComponent<DoggyController>(), "myState").ToString());
 		game.Toggle("gnomeButton");
 		Vector3 at = Level.mainCamera.WorldToScreenPoint(dog.transform.position);
-		game.Touch(TouchPhase.Began, at.x + 100f, at.y);
+		game.Touch(TouchPhase.Began, at.x, at.y);
 		game.Wait(1.5f);
 		Assert.Equal(1, Field<int>(Level, "currentDoggyKills"));
 		Assert.False(dog.active);

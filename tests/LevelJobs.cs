@@ -45,8 +45,8 @@ public class LevelJobs : Play
 	public void KillsInOneSwipeGiveBonusPointsAndAWord()
 	{
 		PlayLevel("SetSceneAsUrban", "LastStandPressed", "OutsidePressed");
-		game.Wait(2f);
-		game.Swipe(330f, 630f, 330f, 10f);
+		LineUp(3, -100f);
+		game.Swipe(380f, 630f, 380f, 10f);
 		int kills = Field<int>(Level, "currentZombieKills");
 		Assert.Equal(3, kills);
 		game.Wait(0.1f);

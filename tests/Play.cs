@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -120,6 +121,23 @@ public abstract class Play : IDisposable
 	{
 		Next("Zombie", 10f);
 		return Field<System.Collections.Generic.IList<ZombieController>>(Level, "activeZombies")[0];
+	}
+
+	// Walkers worth a point each, put one above the other at world x and held there.
+	protected ZombieController[] LineUp(int count, float x)
+	{
+		ZombieController[] line = new ZombieController[count];
+		for (int i = 0; i < count; i++)
+		{
+			for (int frame = 0; frame < 300 && line[i] == null; frame++)
+			{
+				line[i] = Field<System.Collections.Generic.IList<ZombieController>>(Level, "activeZombies").FirstOrDefault(z => !z.IsKilled() && Field<int>(z, "pointsValue") == 1 && System.Array.IndexOf(line, z) < 0);
+				if (line[i] == null) game.Wait(Session.FrameTime);
+			}
+			line[i].SetStartPosition(new Vector3(x, 150f - 100f * i, 150f - 100f * i));
+			line[i].FreezeZombie();
+		}
+		return line;
 	}
 
 	// A short swipe down across the point, just ahead of a walker.

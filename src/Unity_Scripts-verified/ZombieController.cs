@@ -117,17 +117,17 @@ public class ZombieController : MonoBehaviour
 			gameManager = (GameManager)GameObject.Find("GameManager").GetComponent<GameManager>();
 		}
 		
+		if(mySprite == null)
+		{
+			mySprite = GetComponent<PackedSprite>();
+		}
+		if(myTransform == null)
+		{
+			myTransform = transform;	
+		}
 		// When the zombie is running, do the following things
 		if (gameManager.GetIsPaused() == false)
 		{
-			if(mySprite == null)
-			{
-				mySprite = GetComponent<PackedSprite>();
-			}
-			if(myTransform == null)
-			{
-				myTransform = transform;	
-			}
 			if(!mySprite.IsAnimating())
 			{
 				mySprite.UnpauseAnim();

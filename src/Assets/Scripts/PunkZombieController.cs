@@ -1,95 +1,38 @@
 using UnityEngine;
 
-public class PunkZombieController : ZombieController
+public class PunkZombieController : GenericZombieController
 {
-
+	#region UnityFunctions
 	protected override void SetUpZombie()
 	{
+		base.SetUpZombie();
+		
 		zombieType = 3;
-		currentLife = life = 1;
-
-		float xPos;
-
-		if(gameManager.GetMapType() == 0)
-		{
-			startSide = ZombieController.ZOMBIE_START_POS.START_LEFT;
-			
-			xPos = -600;
-			
-			curHeading = Vector3.right;
-		}
-		else
-		{
-			float rand = Random.Range(0,2);
-
-			if (rand == 0)
-			{
-				startSide = ZombieController.ZOMBIE_START_POS.START_LEFT;
-
-				xPos = -600;
-			}
-			else
-			{
-				startSide = ZombieController.ZOMBIE_START_POS.START_RIGHT;
-
-				xPos = 600;
-			}
-		}
-
-		float yPos = Random.Range(-130.0f, 230.0f);
-		float zPos = yPos;
-
-		if (zPos < 0)
-		{
-			zPos *= -1;
-		}
-
-		myTransform.position = new Vector3(xPos, yPos, zPos);
-
-		if(gameManager.GetMapType() == 1)
-		{
-			curHeading = (new Vector3(25.0f, 75.0f, 75.0f) - myTransform.position).normalized;
-		}
 		
-		currentMoveSpeed = moveSpeed = Random.Range(220.0f, 400.0f);
-		
-		float randHeadingZ = Random.Range(-0.15f, 0.15f);
-		
-		curHeading.y = randHeadingZ;
-		curHeading.z = randHeadingZ;
-		
-		myState = ZOMBIE_STATE.ZOMBIE_RUN;
-		
-		variationTimer = Random.Range(0.0f, 2.0f);
-		
-		isKilled = false;
-		isHound = false;
-		damageDone = 10;
-		
-		pointsValue = 1;
-		bloodValue = 0;
-		
-		attackTime = 1f;
-		initialAttackTime = 0.7f;
+		//Punks run a little faster
+		currentMoveSpeed = moveSpeed = Random.Range(220f, 400f);
 	}
 
 	protected override void DestroyZombie()
 	{
-		transform.position = new Vector3(-750, 0, 0);
-		
+		transform.position = new Vector3(-750f, 0f, 0f);
+
 		currentMoveSpeed = moveSpeed;
+
 		currentLife = life;
-		
+
 		isActive = false;
 		isKilled = false;
 		isInvincible = false;
 		isAttacking = false;
-		
+
 		myState = ZOMBIE_STATE.ZOMBIE_RUN;
-		
+
 		gameManager.DeactivatePunkZombie(this);
-		
+
+		//	Reset Cannon Hit Sprite and Anim
 		cannonHit.Hide(true);
 		cannonHit.StopAnim();
 	}
+	#endregion
 }
