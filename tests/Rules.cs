@@ -308,18 +308,18 @@ public class Rules : Play
 	}
 
 	[Fact]
-	public void ADogMadeWhenThePoolIsEmptyWandersOnScreen()
+	public void ADogMadeWhenThePoolIsEmptyWandersInTheSameBounds()
 	{
 		PlayLevel("SetSceneAsUrban", "SurvivalPressed");
 		MethodInfo generate = typeof(GameManager).GetMethod("GenerateDoggyZombie", BindingFlags.Instance | BindingFlags.NonPublic);
 		for (int i = 0; i < 3; i++) generate.Invoke(Level, null);
-		DoggyController dog = Field<IList<DoggyController>>(Level, "doggyZombieActiveList")[2];
-		for (int i = 0; i < 300; i++)
+		IList<DoggyController> dogs = Field<IList<DoggyController>>(Level, "doggyZombieActiveList");
+		foreach (string bound in new[] { "maxHoriz", "minHoriz", "maxHeight", "minHeight" })
 		{
-			game.Wait(Session.FrameTime);
-			Vector3 target = Field<Vector3>(dog, "targetPos");
-			Assert.InRange(target.x, -384f, 384f);
-			Assert.InRange(target.y, -160f, 256f);
+			Assert.Equal(Field<int>(dogs[0], bound), Field<int>(dogs[2], bound));
 		}
+		Vector3 target = Field<Vector3>(dogs[2], "targetPos");
+		Assert.InRange(target.x, -384f, 384f);
+		Assert.InRange(target.y, -160f, 256f);
 	}
 }
