@@ -27,21 +27,21 @@ public class Session
 	// A tap on an on-screen button wired to the handler (taps take no time: wait lets time pass).
 	public void Press(string handler)
 	{
-		UIButton button = Find<UIButton>(b => b.methodToInvoke == handler && !b.IsHidden() && Visible(b));
+		UIButton button = All<UIButton>().FirstOrDefault(b => b.methodToInvoke == handler && !b.IsHidden() && Visible(b));
 		if (button == null) throw new ArgumentException("no button on screen calls " + handler);
 		button.Tap();
 	}
 
 	public void Toggle(string name)
 	{
-		UIStateToggleBtn button = Find<UIStateToggleBtn>(b => b.name == name && !b.IsHidden() && Visible(b));
+		UIStateToggleBtn button = All<UIStateToggleBtn>().FirstOrDefault(b => b.name == name && !b.IsHidden() && Visible(b));
 		if (button == null) throw new ArgumentException("no toggle button " + name + " on screen");
 		button.Tap();
 	}
 
 	public void Scroll(string list, int index)
 	{
-		UIScrollList scrollList = Find<UIScrollList>(l => l.name == list && Visible(l));
+		UIScrollList scrollList = All<UIScrollList>().FirstOrDefault(l => l.name == list && Visible(l));
 		if (scrollList == null) throw new ArgumentException("no scroll list " + list + " on screen");
 		scrollList.ScrollToItem(index, 0.1f);
 	}
@@ -91,16 +91,6 @@ public class Session
 	static float Number(string word)
 	{
 		return float.Parse(word, CultureInfo.InvariantCulture);
-	}
-
-	static T Find<T>(Func<T, bool> match) where T : Component
-	{
-		foreach (GameObject o in Host.Objects)
-		{
-			T c = o.GetComponent<T>();
-			if (c != null && match(c)) return c;
-		}
-		return null;
 	}
 
 	static IEnumerable<T> All<T>() where T : Component
