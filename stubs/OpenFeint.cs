@@ -1,5 +1,5 @@
 // Stand-in for the OpenFeint leaderboard service: keeps the best score of each leaderboard
-// on this device and prints it; the dashboard prints them all.
+// while the program runs and prints it; the dashboard prints them all.
 using System;
 using System.Collections.Generic;
 
