@@ -16,7 +16,7 @@ static class Program
 				string screen = session.Execute(line);
 				if (screen != null) Console.Write(screen);
 			}
-			catch (ArgumentException e)
+			catch (Exception e) when (e is ArgumentException || e is FormatException)
 			{
 				Console.WriteLine(e.Message);
 			}

@@ -69,6 +69,37 @@ public class HazardJobs : Play
 		Assert.True(trolley.GetComponent<PackedSprite>().IsHidden());
 		Defend(23.5f);
 		Assert.False(trolley.GetComponent<PackedSprite>().IsHidden());
+
+		// Hit again while it blows up: it still hides after the whole explosion.
+		game.Wait(3f);
+		TrolleyController cart = trolley.GetComponent<TrolleyController>();
+		for (int i = 0; i < 4; i++)
+		{
+			cart.Hit();
+			game.Wait(0.4f);
+		}
+		cart.Hit();
+		game.Wait(Session.FrameTime);
+		cart.Hit();
+		game.Wait(0.4f);
+		Assert.False(trolley.GetComponent<PackedSprite>().IsHidden());
+		game.Wait(0.2f);
+		Assert.True(trolley.GetComponent<PackedSprite>().IsHidden());
+	}
+
+	[Fact]
+	public void FogSentLeftCrossesTheScreenBeforeItIsPutAway()
+	{
+		BuyUpgrade();
+		Press("SetSceneAsGraveyard", "LastStandPressed", "OutsidePressed");
+		game.Wait(0.2f);
+		GraveyardParalaxScript fog = Host.Objects.Select(o => o.GetComponent<GraveyardParalaxScript>()).First(f => f != null);
+		do fog.Init(); while (!Field<bool>(fog, "isGoingLeft"));
+		fog.PrivateUpdate();
+		Assert.True(fog.gameObject.active);
+		fog.transform.position = new Vector3(-490f, 0f, -400f);
+		fog.PrivateUpdate();
+		Assert.False(fog.gameObject.active);
 	}
 
 	[Fact]

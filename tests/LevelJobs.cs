@@ -52,6 +52,17 @@ public class LevelJobs : Play
 		game.Wait(0.1f);
 		Assert.Contains("text scoreText: " + (kills + 50), Screen);
 		Assert.Matches("word: (JUICY|GROOVY)!", Screen);
+
+		// A swipe going left that bends a little across ±180 degrees keeps its combo; a sharp turn ends it.
+		game.Touch(TouchPhase.Began, 900f, 600f);
+		game.Touch(TouchPhase.Moved, 800f, 602f);
+		for (int i = 0; i < 3; i++) Level.AddPoints(1);
+		game.Touch(TouchPhase.Moved, 700f, 598f);
+		game.Touch(TouchPhase.Moved, 600f, 602f);
+		Assert.True(Field<int>(Level, "comboCount") >= 3);
+		game.Touch(TouchPhase.Moved, 600f, 500f);
+		Assert.Equal(0, Field<int>(Level, "comboCount"));
+		game.Touch(TouchPhase.Ended, 600f, 500f);
 	}
 
 	[Fact]

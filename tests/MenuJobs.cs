@@ -89,4 +89,24 @@ public class MenuJobs : Play
 		Press("YesQuit");
 		Assert.True(Host.HasQuit);
 	}
+
+	[Fact]
+	public void TheStartReportsABadNumberAndGoesOn()
+	{
+		System.IO.TextReader stdin = System.Console.In;
+		System.IO.TextWriter stdout = System.Console.Out;
+		System.IO.StringWriter output = new System.IO.StringWriter();
+		System.Console.SetIn(new System.IO.StringReader("wait x\nshow\n"));
+		System.Console.SetOut(output);
+		try
+		{
+			typeof(Session).Assembly.GetType("Program").GetMethod("Main", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+		}
+		finally
+		{
+			System.Console.SetIn(stdin);
+			System.Console.SetOut(stdout);
+		}
+		Assert.Contains("scene: Main Menu", output.ToString());
+	}
 }

@@ -164,6 +164,7 @@ public class Rules : Play
 		BuyUpgrade();
 		Press("SetSceneAsUrban", "GnomefieldPressed", "OutsidePressed");
 		game.Wait(0.2f);
+		Assert.Equal(Field<int>(Level, "maxBloodLevel") / 2, Field<float>(Level, "currentBloodLevel"));
 		Press("StartGamePressed");
 		game.Wait(3.1f);
 		Assert.Equal(0, Level.GetCurrentWeapon());
@@ -174,6 +175,9 @@ public class Rules : Play
 		game.Wait(1.5f);
 		game.Toggle("gnomeButtonThree");
 		Assert.Equal(2, Level.GetCurrentWeapon());
+		Level.ChangeBloodLevel(-1000f);
+		game.Wait(0.1f);
+		Assert.Matches("toggle gnomeButtonTwo: \\w+ \\(disabled\\)", Screen);
 	}
 
 	[Theory]

@@ -345,7 +345,7 @@ public class CollectionsController : MonoBehaviour {
 		if (this.doShine) 
 		{
 			this.currentTime += Time.deltaTime;
-			if(!this.row1Shined && this.currentTime < this.triggerBlockTime)
+			if(!this.row1Shined && this.currentTime > 0f)
 			{
 				this.shineList[0].PlayAnim(0);
 				this.row1Shined = true;

@@ -41,17 +41,17 @@ public class TrolleyController : MonoBehaviour
 			StartCoroutine(BeInvincible());
 			--life;
 			sprite.DoAnim("Hit");
-		}
-		if (life == 0)
-		{
-			StartCoroutine(HideTrolley());
-			explosion.Hide(false);
-			explosion.DoAnim("Explode");
-			if(!explosionSound.isPlaying)
+			if (life == 0)
 			{
-				explosionSound.Play();
+				StartCoroutine(HideTrolley());
+				explosion.Hide(false);
+				explosion.DoAnim("Explode");
+				if(!explosionSound.isPlaying)
+				{
+					explosionSound.Play();
+				}
+				explosionPhysics.active = true;
 			}
-			explosionPhysics.active = true;
 		}
 	}
 	

@@ -62,7 +62,7 @@ namespace UnityEngine
 		public static int touchCount { get { return current.Length; } }
 		public static Vector3 mousePosition { get { return current.Length > 0 ? (Vector3)current[0].position : Vector3.zero; } }
 		public static Touch GetTouch(int index) { return current[index]; }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 	}
 
 	public enum RuntimePlatform { Android }

@@ -24,7 +24,7 @@ public class MowerController : MonoBehaviour {
 		if(doMove)
 		{
 			Vector3 dir = (targetPos - transform.position).normalized;
-			transform.Translate(dir * moveSpeed * Time.deltaTime);
+			transform.Translate(dir * Mathf.Min(moveSpeed * Time.deltaTime, (targetPos - transform.position).magnitude));
 			
 			if(isInPosition() == true)
 			{

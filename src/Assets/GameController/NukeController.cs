@@ -23,7 +23,7 @@ public class NukeController : MonoBehaviour {
 		{
 			currentFadeOutTime -= Time.deltaTime;
 			float percentage = currentFadeOutTime / fadeOutTimer;
-			Color fadeOut = new Color(129,255,255, percentage);
+			Color fadeOut = new Color(129f / 255f, 1f, 1f, percentage);
 			mySprite.SetColor( fadeOut );
 		}
 		else

@@ -62,7 +62,7 @@ public class CatController : MonoBehaviour {
 			
 			if(moveDirection.x < 0)
 			{
-				rotateSpeed *= -1;
+				rotateSpeed = Mathf.Abs(rotateSpeed);
 			}
 			
 			myTransform.Rotate(Vector3.forward, rotateSpeed * Time.deltaTime);

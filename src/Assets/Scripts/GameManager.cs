@@ -1777,7 +1777,7 @@ public class GameManager : MonoBehaviour
 		
         //Reset game state
         pauseScreen.transform.localPosition = new Vector3(1800, pauseScreen.transform.localPosition.y, pauseScreen.transform.localPosition.z);
-        fadeInScreen.SetColor(new Color(129, 255, 255, 0));
+        fadeInScreen.SetColor(new Color(129f / 255f, 1f, 1f, 0));
         survivalFadeIn.transform.localPosition = fallbackOffscreenPos;
         timeUp = false;
         endScreenActive = false;

@@ -33,8 +33,6 @@ public class GnomeBombController : MonoBehaviour
 		gameManager = GameObject.Find("GameManager");
 		managerScript = gameManager.GetComponent<GameManager>();
 		
-		managerScript.ChangeBloodLevel(-30f);
-		
 		sprite = GetComponent<PackedSprite>();
 		myTransform = transform;
 		doExplode = false;

@@ -34,7 +34,7 @@ public class GraveyardParalaxScript : MonoBehaviour
 		Vector3 moveDir = endPos - transform.position;
 		moveDir.Normalize();
 		
-		transform.Rotate(Vector3.forward, rotateSpeed * Time.deltaTime);
+		transform.Rotate(Vector3.forward, currentRotateSpeed * Time.deltaTime);
 		
 		transform.Translate( moveDir * currentMoveSpeed * Time.deltaTime, Space.World);	
 
@@ -120,7 +120,7 @@ public class GraveyardParalaxScript : MonoBehaviour
 	
 	private bool IsOffScreen()
 	{
-		if(maxEndX < 0)
+		if(isGoingLeft)
 		{
 			if(transform.position.x < (Screen.width) / 2 * -1 || transform.position.y < (Screen.height) / 2 * -1)
 			{

@@ -268,7 +268,7 @@ public class TrailController : MonoBehaviour {
               previousPosition = currentPosition = touchPos;
               if (touchPos.y > -237f) {
                 swipeNotActive = false;
-                mower.EndUse();
+                DestroyMower();
                 trail.GetComponent<TrailRenderer>().enabled = true;
                 manager.SetComboActive(true);
                 previousAngle = 0f;
@@ -312,7 +312,7 @@ public class TrailController : MonoBehaviour {
             case 1:
               if (touchPos.y > -200f && swipeNotActive) {
                 swipeNotActive = false;
-                mower.EndUse();
+                DestroyMower();
                 trail.GetComponent<TrailRenderer>().enabled = true;
                 manager.SetComboActive(true);
                 previousAngle = 0f;
@@ -360,7 +360,10 @@ public class TrailController : MonoBehaviour {
                 angle = rads*Mathf.Rad2Deg;
                 float angleTemp = angle - previousAngle;
                 if (angleTemp > 180) {
-                  angleTemp = 180 - angleTemp;
+                  angleTemp -= 360;
+                }
+                else if (angleTemp < -180) {
+                  angleTemp += 360;
                 }
                 if (firstAngleCheck) {
                   firstAngleCheck = false;
@@ -532,7 +535,10 @@ public class TrailController : MonoBehaviour {
                 angle = rads*Mathf.Rad2Deg;
                 float angleTemp = angle - previousAngle;
                 if (angleTemp > 180) {
-                  angleTemp = 180 - angleTemp;
+                  angleTemp -= 360;
+                }
+                else if (angleTemp < -180) {
+                  angleTemp += 360;
                 }
                 if (firstAngleCheck) {
                   firstAngleCheck = false;

@@ -174,7 +174,7 @@ public class MainMenuController : MonoBehaviour {
 		
 		if( Application.platform == RuntimePlatform.Android )
 		{
-			if( Input.GetKey( KeyCode.Escape ) )
+			if( Input.GetKeyDown( KeyCode.Escape ) )
 			{
 				quitPanel.BringIn();
 			}

@@ -620,7 +620,7 @@ public class OutsideLevel1Manager : GameManager {
 	}
 	
 	void GenerateFatZombies(int minZombies, int maxZombies) {
-		int generateAmount = UnityEngine.Random.Range(1, maxZombies + 1);
+		int generateAmount = UnityEngine.Random.Range(minZombies, maxZombies + 1);
 		for (int i = 0; i < generateAmount; i++) {
 			if (this.groupSize < 30) {
 				this.GenerateFatZombie();
@@ -652,7 +652,7 @@ public class OutsideLevel1Manager : GameManager {
 			if (this.currentFadeInTimer > -1.5f) {
 				this.currentFadeInTimer -= Time.deltaTime;
 				float fadeValue = 1 - (this.currentFadeInTimer / this.fadeInTime);
-				Color screenColour = new Color(129, 255, 255, fadeValue);
+				Color screenColour = new Color(129f / 255f, 1f, 1f, fadeValue);
 				if (this.gameType == 0 && this.mapType == 0) {
 					this.survivalFadeIn.transform.Translate((this.fallbackScreenPos - this.survivalFadeIn.transform.localPosition).normalized * 5000f * Time.deltaTime);
 					if (this.survivalFadeIn.transform.localPosition.y > this.fallbackScreenPos.y) {
@@ -1066,7 +1066,7 @@ public class OutsideLevel1Manager : GameManager {
 					yield return null;
 				}
 			} else {
-				this.gnomeButton.controlIsEnabled = false;
+				this.gnomeButtonTwo.controlIsEnabled = false;
 				this.gnomeActive = false;
 				this.gnomeStateChanged = false;
 			}
