@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The rules the jobs rest on: damage, combos, blood and weapons, the modes, ranks, high scores,
+// The rules the game rests on: damage, combos, blood and weapons, the modes, ranks, high scores,
 // the purchase check, the menu's OK button, the dogs' bounds.
 public class Rules : Play
 {

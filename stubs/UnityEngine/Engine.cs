@@ -60,7 +60,7 @@ namespace UnityEngine
 
 		public static Touch[] touches { get { return (Touch[])current.Clone(); } }
 		public static int touchCount { get { return current.Length; } }
-		public static Vector3 mousePosition { get { return current.Length > 0 ? (Vector3)current[0].position : Vector3.zero; } }
+		public static Vector3 mousePosition { get { return current.Length > 0 ? current[0].position : Vector3.zero; } }
 		public static Touch GetTouch(int index) { return current[index]; }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 	}

@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6-10: playing a level, combos and words, the two weapon sets, the modes.
-public class LevelJobs : Play
+// Playing a level, combos and words, the two weapon sets, the modes.
+public class LevelTests : Play
 {
 	[Fact]
 	public void SwipesKillZombiesThatOtherwiseHurtTheDefence()

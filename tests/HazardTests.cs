@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 11-12: the granny boss and the hazards, the scenery and defence of each level.
-public class HazardJobs : Play
+// The granny boss and the hazards, the scenery and defence of each level.
+public class HazardTests : Play
 {
 	static GameObject First(string tag)
 	{

@@ -4,8 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 13-16: game over and the end screen, replay and menu, collections, progress across runs.
-public class EndJobs : Play
+// Game over and the end screen, replay and menu, collections, progress across runs.
+public class EndTests : Play
 {
 	// Freakout outside: three zombies in one swipe (3 points and 50 for the combo), then overrun.
 	void ScoreAndLose()

@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-5: the start, choosing a game, the purchase, the armory, quitting.
-public class MenuJobs : Play
+// The start, choosing a game, the purchase, the armory, quitting.
+public class MenuTests : Play
 {
 	[Fact]
 	public void StartShowsTheSplashesThenTheMenuWithTheSavedRank()
