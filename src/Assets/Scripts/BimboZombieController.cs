@@ -10,7 +10,7 @@ public class BimboZombieController : GenericZombieController
 
 		float xPos;
 
-		if(gameManager.GetMapType() == 0)
+		if(gameManager.GetMapType() == GameManager.MAP_TYPE.MAP_STRAIGHT_LINE)
 		{
 			startSide = ZombieController.ZOMBIE_START_POS.START_LEFT;
 			
@@ -46,7 +46,7 @@ public class BimboZombieController : GenericZombieController
 
 		myTransform.position = new Vector3(xPos, yPos, zPos);
 
-		if(gameManager.GetMapType() == 1)
+		if(gameManager.GetMapType() == GameManager.MAP_TYPE.MAP_CENTRE)
 		{
 			curHeading = (new Vector3(25.0f, 75.0f, 75.0f) - myTransform.position).normalized;
 		}

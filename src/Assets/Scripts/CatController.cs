@@ -90,7 +90,7 @@ public class CatController : MonoBehaviour {
 	{
 		float xRand, yRand;
 		
-		if(Manager.Instance().GetMapType() == 0)
+		if(Manager.Instance().GetMapType() == GameManager.MAP_TYPE.MAP_STRAIGHT_LINE)
 		{
 			xRand = 600.0f;
 			yRand = Random.Range(-200, 200);

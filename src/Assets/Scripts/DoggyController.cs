@@ -194,7 +194,7 @@ public class DoggyController : MonoBehaviour
 		if(sprite.GetCurAnim().index == 1)
 		{
 			SetState(DOGGY_STATE.DOGGY_RUN, 300f, 2);
-			if(gameManager.GetMapType() == 0)
+			if(gameManager.GetMapType() == GameManager.MAP_TYPE.MAP_STRAIGHT_LINE)
 			{
 				curHeading = Vector3.right;
 			}

@@ -439,7 +439,7 @@ public class GameManager : MonoBehaviour
 				//Enable Original map levels
 				outsideOriginalLevel.SetActiveRecursively(true);
 				insideOriginalLevel.SetActiveRecursively(true);
-				if(mapType == 0)
+				if(mapType == MAP_TYPE.MAP_STRAIGHT_LINE)
 				{
 					level = 1;	
 				}   
@@ -452,7 +452,7 @@ public class GameManager : MonoBehaviour
 				//Enable Mall map levels
 				outsideMall.SetActiveRecursively(true);
 				insideMall.SetActiveRecursively(true);
-				if(mapType == 0)
+				if(mapType == MAP_TYPE.MAP_STRAIGHT_LINE)
 				{
 					level = 3;	
 				}   
@@ -465,7 +465,7 @@ public class GameManager : MonoBehaviour
 				//Enable Graveyard map levels
 				outsideGraveyard.SetActiveRecursively(true);
 				insideGraveyard.SetActiveRecursively(true);
-				if(mapType == 0)
+				if(mapType == MAP_TYPE.MAP_STRAIGHT_LINE)
 				{
 					level = 5;	
 				}   
@@ -478,7 +478,7 @@ public class GameManager : MonoBehaviour
 				//Enable Original map levels
 				outsideOriginalLevel.SetActiveRecursively(true);
 				insideOriginalLevel.SetActiveRecursively(true);
-				if(mapType == 0)
+				if(mapType == MAP_TYPE.MAP_STRAIGHT_LINE)
 				{
 					level = 1;	
 				}   
@@ -577,7 +577,7 @@ public class GameManager : MonoBehaviour
         //Makes sure our pseudo HUD camera is enabled
         HUDCamera.gameObject.active = true;
 		
-		if(gameType == 2)
+		if(gameType == Manager.CORE_GNOMEFIELD)
 		{
 			//Add the gnome killing HUD
 			GnomefieldHUD.SetActiveRecursively(true);
@@ -626,7 +626,7 @@ public class GameManager : MonoBehaviour
 			}
 		}
 		
-		if(gameType == 0)
+		if(gameType == Manager.CORE_DEFAULT)
 		{
 			InsideBackgroundCamera.transform.position = new Vector3(0, 2000, 0);
 			InsideBackgroundCamera.gameObject.active = false;
@@ -639,7 +639,7 @@ public class GameManager : MonoBehaviour
 		else
 		{
 			//Turn on paralax scrolling level
-			if(mapType == 0)
+			if(mapType == MAP_TYPE.MAP_STRAIGHT_LINE)
 			{
 				InsideBackgroundCamera.transform.position = new Vector3(0, 2000, 0);
 				InsideBackgroundCamera.gameObject.active = false;
@@ -813,7 +813,7 @@ public class GameManager : MonoBehaviour
         //Setup the HUD
         //Score text
         gameType = Manager.Instance().GetGameType();
-        if(gameType != Manager.CORE_ADVANCED && mapType == 1)
+        if(gameType != Manager.CORE_ADVANCED && mapType == MAP_TYPE.MAP_CENTRE)
         {
             scoreText.Text = Manager.Instance().score.ToString();
         }
@@ -842,7 +842,7 @@ public class GameManager : MonoBehaviour
         currentScore = Manager.Instance().score;
         
         //Maximum blood level
-        if(weaponHUD == 1 || gameType == 2)
+        if(weaponHUD == 1 || gameType == Manager.CORE_GNOMEFIELD)
         {
             maxBloodLevel = 540;
         }
@@ -912,7 +912,7 @@ public class GameManager : MonoBehaviour
 		}
 		
 		//Set the delegates for the four new weapons
-		if(gameType == 2)
+		if(gameType == Manager.CORE_GNOMEFIELD)
 		{
 			gnomeButtonTwo.AddValueChangedDelegate(this.SetWeaponAsGnome);
 			gnomeButtonThree.AddValueChangedDelegate(this.SetWeaponAsGnome);
@@ -1034,7 +1034,7 @@ public class GameManager : MonoBehaviour
     
     public void ChangeBloodLevel(float a_amount)
     {
-		if(gameType == 2)
+		if(gameType == Manager.CORE_GNOMEFIELD)
 		{
 			currentBloodLevel += a_amount;
 		}
@@ -1799,10 +1799,10 @@ public class GameManager : MonoBehaviour
         HUDCamera.gameObject.active = true;
         HUDCamera.transform.position = new Vector3(-1239.398f, 1044.901f, 48.25347f);
 		
-		if(gameType == 0)
+		if(gameType == Manager.CORE_DEFAULT)
 		{
-			mapType = 0;
-			Manager.Instance().SetMapType(0);
+			mapType = MAP_TYPE.MAP_STRAIGHT_LINE;
+			Manager.Instance().SetMapType(MAP_TYPE.MAP_STRAIGHT_LINE);
 			switch(level)
 			{
 				case 2:
@@ -1839,7 +1839,7 @@ public class GameManager : MonoBehaviour
 		else
 		{
 			//Turn on paralax scrolling level
-			if(mapType == 0)
+			if(mapType == MAP_TYPE.MAP_STRAIGHT_LINE)
 			{
 				InsideBackgroundCamera.transform.position = new Vector3(0, 2000, 0);
 				InsideBackgroundCamera.gameObject.active = false;
@@ -1915,7 +1915,7 @@ public class GameManager : MonoBehaviour
         lifeTextSizeChanged = false;
         lifeText.SetCharacterSize(50);
         lifeText.SetColor(normalColour);
-        if(gameType != 2)
+        if(gameType != Manager.CORE_GNOMEFIELD)
         {
             if(weaponHUD == 1)
             {
@@ -2215,7 +2215,7 @@ public class GameManager : MonoBehaviour
 	protected Vector3 GetRandomStartingPos()
 	{
         float xRange, yRange, zRange;
-        if(mapType == 0)
+        if(mapType == MAP_TYPE.MAP_STRAIGHT_LINE)
         {
             xRange = UnityEngine.Random.Range((SCREEN_WIDTH / 2 + 100f) * -1, (SCREEN_WIDTH / 2 + 400f) * -1);
             yRange = UnityEngine.Random.Range((SCREEN_HEIGHT / 2 - (SCREEN_HEIGHT * 0.25f)) * -1, (SCREEN_HEIGHT / 2) - (SCREEN_HEIGHT * 0.1f));
@@ -2392,7 +2392,7 @@ public class GameManager : MonoBehaviour
 		}
 		else if(gameType == Manager.CORE_ADVANCED)
 		{
-			if(mapType == 0)
+			if(mapType == MAP_TYPE.MAP_STRAIGHT_LINE)
 			{
 				if(currentScore > Manager.Instance().outsideHighscore)
 				{
@@ -2409,7 +2409,7 @@ public class GameManager : MonoBehaviour
 		}
 		else if(gameType == Manager.CORE_GNOMEFIELD)
 		{
-			if(mapType == 0)
+			if(mapType == MAP_TYPE.MAP_STRAIGHT_LINE)
 			{
 				if(currentScore > Manager.Instance().gnomefieldOutsideHighscore)
 				{
@@ -2426,7 +2426,7 @@ public class GameManager : MonoBehaviour
 		}
 		else if(gameType == Manager.CORE_LICH_MASTER)
 		{
-			if(mapType == 0)
+			if(mapType == MAP_TYPE.MAP_STRAIGHT_LINE)
 			{
 				if(currentScore > Manager.Instance().licheMasterOutsideHighscore)
 				{

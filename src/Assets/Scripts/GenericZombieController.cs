@@ -52,7 +52,7 @@ public class GenericZombieController : ZombieController {
 
 		float randY = Random.Range(-130f, 230f);
 
-		float randZ = (float) randY;
+		float randZ = randY;
 
 		if(randZ < 0)
 			randZ *= -1;

@@ -32,12 +32,12 @@ public class OutsideLevel1Manager : GameManager {
 		this.Setup();
 		this.timeTextSizeChanged = false;
 		this.lifeTextSizeChanged = false;
-		if (this.gameType != 2) {
+		if (this.gameType != Manager.CORE_GNOMEFIELD) {
 			this.gnomeButton.controlIsEnabled = false;
 			this.gunButton.controlIsEnabled = false;
 			this.mowerButton.controlIsEnabled = false;
 			this.nukeButton.controlIsEnabled = false;
-		} else if (this.gameType == 2) {
+		} else if (this.gameType == Manager.CORE_GNOMEFIELD) {
 			this.gnomeButtonTwo.controlIsEnabled = false;
 			this.gnomeButtonThree.controlIsEnabled = false;
 			this.gnomeButtonFour.controlIsEnabled = false;
@@ -49,7 +49,7 @@ public class OutsideLevel1Manager : GameManager {
 		this.sarcophagus = (SarcophagusController)this.sarcophagusObject.GetComponent(typeof(SarcophagusController));
 		this.shop = (ShopFrontController)this.shopFront.GetComponent(typeof(ShopFrontController));
 		this.counter = (CounterController)this.counterObj.GetComponent(typeof(CounterController));
-		if (this.mapType == 0) {
+		if (this.mapType == MAP_TYPE.MAP_STRAIGHT_LINE) {
 			if (this.level == 1) {
 				this.defenceScript = this.fence;
 			} else if (this.level == 3) {
@@ -70,14 +70,14 @@ public class OutsideLevel1Manager : GameManager {
 		this.currentPackTime = this.packTime;
 		this.currentPackSize = 0;
 		this.generatingPack = false;
-		if (this.gameType != 2) {
+		if (this.gameType != Manager.CORE_GNOMEFIELD) {
 			this.currentWeapon = 1;
 		} else {
 			this.currentWeapon = 0;
 		}
 		this.playSoundTimer = 2.5f;
 		this.currentPlaySoundTime = this.playSoundTimer;
-		if (this.gameType == 1) {
+		if (this.gameType == Manager.CORE_ADVANCED) {
 			this.doggyTimer = 8;
 			this.currentDoggyTime = this.doggyTimer;
 		}
@@ -133,7 +133,7 @@ public class OutsideLevel1Manager : GameManager {
 						}
 					}
 				}
-				if (this.mapType == 0) {
+				if (this.mapType == MAP_TYPE.MAP_STRAIGHT_LINE) {
 					if (this.currentForegroundTime <= 0) {
 						this.GenerateForegroundObject();
 						if (this.level == 3) {
@@ -152,7 +152,7 @@ public class OutsideLevel1Manager : GameManager {
 								this.activeForegroundObjects[i].PrivateUpdate();
 								i++;
 							} else {
-								this.availableForegroundObjects.Add((ParalaxForegroundScript)this.activeForegroundObjects[i]);
+								this.availableForegroundObjects.Add(this.activeForegroundObjects[i]);
 								this.activeForegroundObjects.RemoveAt(i);
 							}
 						}
@@ -163,7 +163,7 @@ public class OutsideLevel1Manager : GameManager {
 								this.activeLitter1[i].PrivateUpdate();
 								i++;
 							} else {
-								this.availableLitter1.Add((LitterScript)this.activeLitter1[i]);
+								this.availableLitter1.Add(this.activeLitter1[i]);
 								this.activeLitter1.RemoveAt(i);
 							}
 						}
@@ -173,7 +173,7 @@ public class OutsideLevel1Manager : GameManager {
 								this.activeLitter2[i].PrivateUpdate();
 								i++;
 							} else {
-								this.availableLitter2.Add((LitterScript)this.activeLitter2[i]);
+								this.availableLitter2.Add(this.activeLitter2[i]);
 								this.activeLitter2.RemoveAt(i);
 							}
 						}
@@ -183,12 +183,12 @@ public class OutsideLevel1Manager : GameManager {
 								this.activeLitter3[i].PrivateUpdate();
 								i++;
 							} else {
-								this.availableLitter3.Add((LitterScript)this.activeLitter3[i]);
+								this.availableLitter3.Add(this.activeLitter3[i]);
 								this.activeLitter3.RemoveAt(i);
 							}
 						}
 						i = 0;
-						if (this.gameType != 2 && this.doCountdownToTrolleyRespawn) {
+						if (this.gameType != Manager.CORE_GNOMEFIELD && this.doCountdownToTrolleyRespawn) {
 							this.currentTrolleyRespawnTime -= Time.deltaTime;
 							if (this.currentTrolleyRespawnTime <= 0) {
 								this.PositionTrolleys();
@@ -200,7 +200,7 @@ public class OutsideLevel1Manager : GameManager {
 								this.activeFog[i].PrivateUpdate();
 								i++;
 							} else {
-								this.availableFog.Add((GraveyardParalaxScript)this.activeFog[i]);
+								this.availableFog.Add(this.activeFog[i]);
 								this.activeFog.RemoveAt(i);
 							}
 						}
@@ -212,7 +212,7 @@ public class OutsideLevel1Manager : GameManager {
 								this.activeForegroundObjects2[i].PrivateUpdate();
 								i++;
 							} else {
-								this.availableForegroundObjects2.Add((ParalaxForegroundScript)this.activeForegroundObjects2[i]);
+								this.availableForegroundObjects2.Add(this.activeForegroundObjects2[i]);
 								this.activeForegroundObjects2.RemoveAt(i);
 							}
 						}
@@ -223,7 +223,7 @@ public class OutsideLevel1Manager : GameManager {
 					this.PlayRandomZombieSound();
 					this.currentPlaySoundTime = this.playSoundTimer;
 				}
-				if (this.gameType == 0 || this.gameType == 2) {
+				if (this.gameType == Manager.CORE_DEFAULT || this.gameType == Manager.CORE_GNOMEFIELD) {
 					//regen here for survival
 					if (this.currentLife <= 25) {
 						this.lifeTimer -= Time.deltaTime;
@@ -246,7 +246,7 @@ public class OutsideLevel1Manager : GameManager {
 						this.MakeLifeWhite();
 					}
 				}
-				if (this.gameType == 1) {
+				if (this.gameType == Manager.CORE_ADVANCED) {
 					this.currentTime -= Time.deltaTime;
 					this.timeText.Text = ((int) this.currentTime).ToString();
 					if (!this.timeTextSizeChanged) {
@@ -261,10 +261,10 @@ public class OutsideLevel1Manager : GameManager {
 						if (this.currentLife == 99) {
 							Manager.Instance().UnlockFreakoutWithoutDamage();
 						}
-						if (this.mapType == 0) {
+						if (this.mapType == MAP_TYPE.MAP_STRAIGHT_LINE) {
 							//outside
 							Manager.Instance().Unlock90SecondsOutside();
-						} else if (this.mapType == 1) {
+						} else if (this.mapType == MAP_TYPE.MAP_CENTRE) {
 							Manager.Instance().Unlock90SecondsInside();
 						}
 						this.timeUp = true;
@@ -276,20 +276,20 @@ public class OutsideLevel1Manager : GameManager {
 							this.fadeInScreen.SetColor(new Color(129f, 129f, 129f, 0));
 						}
 					}
-				} else if (this.gameType == 0) {
+				} else if (this.gameType == Manager.CORE_DEFAULT) {
 					this.survivalWithoutSpecialTimer += Time.deltaTime;
 					if (this.survivalWithoutSpecialTimer >= 180) {
 						this.threeMinutesWithoutSpecial = true;
 					}
 				}
-				if (this.gameType == 3) {
+				if (this.gameType == Manager.CORE_LICH_MASTER) {
 					this.lifeCountdownTimer -= Time.deltaTime;
 					if (this.lifeCountdownTimer <= 0) {
 						this.currentLife -= 3;
 						this.lifeCountdownTimer = 1;
 					}
 				}
-				if (this.gameType == 2) {
+				if (this.gameType == Manager.CORE_GNOMEFIELD) {
 					this.bloodCountdownTimer -= Time.deltaTime;
 					if (this.bloodCountdownTimer <= 0) {
 						this.ChangeBloodLevel(11);
@@ -305,7 +305,7 @@ public class OutsideLevel1Manager : GameManager {
 				}
 				if (this.currentLife <= 0) {
 					this.timeUp = false;
-					if (this.gameType == 0 && this.mapType == 0) {
+					if (this.gameType == Manager.CORE_DEFAULT && this.mapType == MAP_TYPE.MAP_STRAIGHT_LINE) {
 						//outside survival
 						if (!this.endGame) {
 							this.SaveGame();
@@ -331,7 +331,7 @@ public class OutsideLevel1Manager : GameManager {
 				}
 				this.StartCoroutine(this.UpdateHUD());
 				if (this.allowZombieGen) {
-					if (this.gameType == 0) {
+					if (this.gameType == Manager.CORE_DEFAULT) {
 						this.GenerateSurvivalZombies();
 					} else {
 						this.GenerateLastStandZombies();
@@ -352,7 +352,7 @@ public class OutsideLevel1Manager : GameManager {
 	
 	void GenerateLastStandZombies() {
 		this.gameTime += Time.deltaTime;
-		if (this.gameType != 2 || this.gameTime > 8) {
+		if (this.gameType != Manager.CORE_GNOMEFIELD || this.gameTime > 8) {
 			if (this.zombieCountdown > 0) {
 				this.zombieCountdown -= Time.deltaTime;
 			}
@@ -361,7 +361,7 @@ public class OutsideLevel1Manager : GameManager {
 				switch(groupSelect) {
 					case 0:
 						this.GenerateGroupOneZombies(3, 6);
-						if (this.mapType == 1) {
+						if (this.mapType == MAP_TYPE.MAP_CENTRE) {
 							this.zombieCountdown = UnityEngine.Random.Range(0.4f, 1f);
 						} else {
 							this.zombieCountdown = UnityEngine.Random.Range(0.2f, 0.5f);
@@ -369,7 +369,7 @@ public class OutsideLevel1Manager : GameManager {
 						break;
 					case 1:
 						this.GenerateGroupTwoZombies(3, 6);
-						if (this.mapType == 1) {
+						if (this.mapType == MAP_TYPE.MAP_CENTRE) {
 							this.zombieCountdown = UnityEngine.Random.Range(0.4f, 1f);
 						} else {
 							this.zombieCountdown = UnityEngine.Random.Range(0.2f, 0.5f);
@@ -377,7 +377,7 @@ public class OutsideLevel1Manager : GameManager {
 						break;
 					case 2:
 						this.GenerateFatZombies(0, 4);
-						if (this.mapType == 1) {
+						if (this.mapType == MAP_TYPE.MAP_CENTRE) {
 							this.zombieCountdown = UnityEngine.Random.Range(0.4f, 1f);
 						} else {
 							this.zombieCountdown = UnityEngine.Random.Range(0.2f, 0.5f);
@@ -395,7 +395,7 @@ public class OutsideLevel1Manager : GameManager {
 					//make a pack
 					this.generatingPack = true;
 					this.currentPackSize = 0;
-					this.maxPackSize = (int) UnityEngine.Random.Range(4, 9);
+					this.maxPackSize = UnityEngine.Random.Range(4, 9);
 					this.SetPackSize(this.maxPackSize);
 				}
 				this.generatingPack = true;
@@ -411,7 +411,7 @@ public class OutsideLevel1Manager : GameManager {
 				}
 			}
 			//last stand doggies
-			if (this.gameType != 2) {	
+			if (this.gameType != Manager.CORE_GNOMEFIELD) {	
 				float doggyTest = this.gameTime % 5;
 				if (doggyTest >= 0 && doggyTest < 0.1f && this.gameTime > 1 && this.currentDoggyCount < this.maxLastStandDoggies) {
 					int test = UnityEngine.Random.Range(0, 2);
@@ -524,7 +524,7 @@ public class OutsideLevel1Manager : GameManager {
 				//make a pack
 				this.generatingPack = true;
 				this.currentPackSize = 0;
-				this.maxPackSize = (int) UnityEngine.Random.Range(4, 9);
+				this.maxPackSize = UnityEngine.Random.Range(4, 9);
 				this.SetPackSize(this.maxPackSize);
 			}
 			this.generatingPack = true;
@@ -551,7 +551,7 @@ public class OutsideLevel1Manager : GameManager {
 				this.doggyMade = false;
 			}
 		}
-		if (this.mapType == 0) {
+		if (this.mapType == MAP_TYPE.MAP_STRAIGHT_LINE) {
 			//grannies, only outside level
 			float packTest2 = this.gameTime % 60;
 			if (packTest2 >= 0 && packTest2 < 0.1f && this.gameTime > 1f) {
@@ -633,11 +633,11 @@ public class OutsideLevel1Manager : GameManager {
 		if (this.weaponHUD == 1) {
 			this.trail.DeactivateAllGnomes();
 			this.trail.DestroyMower();
-		} else if (this.weaponHUD == 2 && this.gameType != 2) {
+		} else if (this.weaponHUD == 2 && this.gameType != Manager.CORE_GNOMEFIELD) {
 			this.trail.DeactivateAllTurrets();
 			this.trail.TurnOffLaserGate();
 			this.trail.DestroyCannon();
-		} else if (this.gameType == 2) {
+		} else if (this.gameType == Manager.CORE_GNOMEFIELD) {
 			this.trail.DeactivateAllGnomes();
 		}
 		//reset / cancel doggies
@@ -648,12 +648,12 @@ public class OutsideLevel1Manager : GameManager {
 			this.doggyZombieList[i].transform.position = new Vector3(-1000, -1000, 0);
 		}
 		
-		if (this.currentEndGameTime <= 0 || (this.mapType == 0 && this.gameType == 0)) {
+		if (this.currentEndGameTime <= 0 || (this.mapType == MAP_TYPE.MAP_STRAIGHT_LINE && this.gameType == Manager.CORE_DEFAULT)) {
 			if (this.currentFadeInTimer > -1.5f) {
 				this.currentFadeInTimer -= Time.deltaTime;
 				float fadeValue = 1 - (this.currentFadeInTimer / this.fadeInTime);
 				Color screenColour = new Color(129f / 255f, 1f, 1f, fadeValue);
-				if (this.gameType == 0 && this.mapType == 0) {
+				if (this.gameType == Manager.CORE_DEFAULT && this.mapType == MAP_TYPE.MAP_STRAIGHT_LINE) {
 					this.survivalFadeIn.transform.Translate((this.fallbackScreenPos - this.survivalFadeIn.transform.localPosition).normalized * 5000f * Time.deltaTime);
 					if (this.survivalFadeIn.transform.localPosition.y > this.fallbackScreenPos.y) {
 						this.survivalFadeIn.transform.localPosition = this.fallbackScreenPos;
@@ -663,7 +663,7 @@ public class OutsideLevel1Manager : GameManager {
 					this.fadeInScreen.SetColor(screenColour);
 				}
 			} else {
-				if (this.gameType == 0 && this.mapType == 0) {
+				if (this.gameType == Manager.CORE_DEFAULT && this.mapType == MAP_TYPE.MAP_STRAIGHT_LINE) {
 					this.PauseGame();
 					this.allowZombieGen = true;
 					this.timeTextSizeChanged = false;
@@ -683,7 +683,7 @@ public class OutsideLevel1Manager : GameManager {
 					this.InsideBackgroundCamera.transform.position = new Vector3(0, 0, 0);
 					this.slideFallbackScreenOff = true;
 					this.endGame = false;
-					this.mapType = 1;
+					this.mapType = MAP_TYPE.MAP_CENTRE;
 					Manager.Instance().SetMapType(this.mapType);
 					this.currentLife = Manager.Instance().life;
 					this.isPaused = true;
@@ -707,7 +707,7 @@ public class OutsideLevel1Manager : GameManager {
 					this.grannyGenerationTimer = 30;
 					this.currentGrannyGenTime = this.grannyGenerationTimer;
 					this.doCreateGranny = false;
-					if (this.gameType == 1) {
+					if (this.gameType == Manager.CORE_ADVANCED) {
 						this.currentTime = 90;
 						this.timeText.Text = this.currentTime.ToString();
 					} else {
@@ -717,42 +717,42 @@ public class OutsideLevel1Manager : GameManager {
 						while (this.activeForegroundObjects.Count != 0) {
 							this.activeForegroundObjects[0].gameObject.transform.position = new Vector3(-1000, 0, -1000);
 							this.activeForegroundObjects[0].gameObject.active = false;
-							this.availableForegroundObjects.Add((ParalaxForegroundScript)this.activeForegroundObjects[0]);
+							this.availableForegroundObjects.Add(this.activeForegroundObjects[0]);
 							this.activeForegroundObjects.RemoveAt(0);
 						}
 						while (this.activeForegroundObjects2.Count != 0) {
 							this.activeForegroundObjects2[0].gameObject.transform.position = new Vector3(-1000, 0, -1000);
 							this.activeForegroundObjects2[0].gameObject.active = false;
-							this.availableForegroundObjects2.Add((ParalaxForegroundScript)this.activeForegroundObjects2[0]);
+							this.availableForegroundObjects2.Add(this.activeForegroundObjects2[0]);
 							this.activeForegroundObjects2.RemoveAt(0);
 						}
 					} else if (this.level == 3) {
 						while (this.activeLitter1.Count != 0) {
 							this.activeLitter1[0].gameObject.transform.position = new Vector3(-1000, 0, -1000);
 							this.activeLitter1[0].gameObject.active = false;
-							this.availableLitter1.Add((LitterScript)this.activeLitter1[0]);
+							this.availableLitter1.Add(this.activeLitter1[0]);
 							this.activeLitter1.RemoveAt(0);
 						}
 						while (this.activeLitter2.Count != 0) {
 							this.activeLitter2[0].gameObject.transform.position = new Vector3(-1000, 0, -1000);
 							this.activeLitter2[0].gameObject.active = false;
-							this.availableLitter2.Add((LitterScript)this.activeLitter2[0]);
+							this.availableLitter2.Add(this.activeLitter2[0]);
 							this.activeLitter2.RemoveAt(0);
 						}
 						while (this.activeLitter3.Count != 0) {
 							this.activeLitter3[0].gameObject.transform.position = new Vector3(-1000, 0, -1000);
 							this.activeLitter3[0].gameObject.active = false;
-							this.availableLitter3.Add((LitterScript)this.activeLitter3[0]);
+							this.availableLitter3.Add(this.activeLitter3[0]);
 							this.activeLitter3.RemoveAt(0);
 						}
-						if (this.gameType != 2) {
+						if (this.gameType != Manager.CORE_GNOMEFIELD) {
 							this.RemoveTrolleys();
 						}
 					} else if (this.level == 5) {
 						while (this.activeFog.Count != 0) {
 							this.activeFog[0].gameObject.transform.position = new Vector3(-1000, 0, -1000);
 							this.activeFog[0].gameObject.active = false;
-							this.availableFog.Add((GraveyardParalaxScript)this.activeFog[0]);
+							this.availableFog.Add(this.activeFog[0]);
 							this.activeFog.RemoveAt(0);
 						}
 					}
@@ -825,7 +825,7 @@ public class OutsideLevel1Manager : GameManager {
 						if (this.gasKills >= 100) {
 							Manager.Instance().UnlockKill100WithGas();
 						}
-						if (this.gameType == 0) {
+						if (this.gameType == Manager.CORE_DEFAULT) {
 							Manager.Instance().AddToSurvivalGamesPlayed();
 						} else {
 							Manager.Instance().AddToFreakoutGamesPlayed();
@@ -868,42 +868,42 @@ public class OutsideLevel1Manager : GameManager {
 				while (this.activeForegroundObjects.Count != 0) {
 					this.activeForegroundObjects[0].gameObject.transform.position = new Vector3(-1000, 0, -1000);
 					this.activeForegroundObjects[0].gameObject.active = false;
-					this.availableForegroundObjects.Add((ParalaxForegroundScript)this.activeForegroundObjects[0]);
+					this.availableForegroundObjects.Add(this.activeForegroundObjects[0]);
 					this.activeForegroundObjects.RemoveAt(0);
 				}
 				while (this.activeForegroundObjects2.Count != 0) {
 					this.activeForegroundObjects2[0].gameObject.transform.position = new Vector3(-1000, 0, -1000);
 					this.activeForegroundObjects2[0].gameObject.active = false;
-					this.availableForegroundObjects2.Add((ParalaxForegroundScript)this.activeForegroundObjects2[0]);
+					this.availableForegroundObjects2.Add(this.activeForegroundObjects2[0]);
 					this.activeForegroundObjects2.RemoveAt(0);
 				}
 			} else if (this.level == 3) {
 				while (this.activeLitter1.Count != 0) {
 					this.activeLitter1[0].gameObject.transform.position = new Vector3(-1000, 0, -1000);
 					this.activeLitter1[0].gameObject.active = false;
-					this.availableLitter1.Add((LitterScript)this.activeLitter1[0]);
+					this.availableLitter1.Add(this.activeLitter1[0]);
 					this.activeLitter1.RemoveAt(0);
 				}
 				while (this.activeLitter2.Count != 0) {
 					this.activeLitter2[0].gameObject.transform.position = new Vector3(-1000, 0, -1000);
 					this.activeLitter2[0].gameObject.active = false;
-					this.availableLitter2.Add((LitterScript)this.activeLitter2[0]);
+					this.availableLitter2.Add(this.activeLitter2[0]);
 					this.activeLitter2.RemoveAt(0);
 				}
 				while (this.activeLitter3.Count != 0) {
 					this.activeLitter3[0].gameObject.transform.position = new Vector3(-1000, 0, -1000);
 					this.activeLitter3[0].gameObject.active = false;
-					this.availableLitter3.Add((LitterScript)this.activeLitter3[0]);
+					this.availableLitter3.Add(this.activeLitter3[0]);
 					this.activeLitter3.RemoveAt(0);
 				}
-				if (this.gameType != 2) {
+				if (this.gameType != Manager.CORE_GNOMEFIELD) {
 					this.RemoveTrolleys();
 				}
 			} else if (this.level == 5) {
 				while (this.activeFog.Count != 0) {
 					this.activeFog[0].gameObject.transform.position = new Vector3(-1000, 0, -1000);
 					this.activeFog[0].gameObject.active = false;
-					this.availableFog.Add((GraveyardParalaxScript)this.activeFog[0]);
+					this.availableFog.Add(this.activeFog[0]);
 					this.activeFog.RemoveAt(0);
 				}
 			}
@@ -911,7 +911,7 @@ public class OutsideLevel1Manager : GameManager {
 	}
 	
 	System.Collections.IEnumerator UpdateHUD() {
-		if (this.gameType != 2) {
+		if (this.gameType != Manager.CORE_GNOMEFIELD) {
 			if (this.weaponHUD == 1) {
 				//if nothing is active, select the machete
 				if (!this.gnomeActive && !this.gunActive && !this.mowerActive && !this.nukeActive) {
@@ -1051,7 +1051,7 @@ public class OutsideLevel1Manager : GameManager {
 					this.nukeStateChanged = false;
 				}
 			}
-		} else if (this.gameType == 2) {
+		} else if (this.gameType == Manager.CORE_GNOMEFIELD) {
 			if (!this.gnomeActive && !this.gunActive && !this.mowerActive && !this.nukeActive) {
 				//always machete here
 				this.currentWeapon = 0;
@@ -1121,7 +1121,7 @@ public class OutsideLevel1Manager : GameManager {
 		this.lifeTextSizeChanged = true;
 		this.lifeText.SetCharacterSize(100);
 		this.lifeText.SetColor(this.red);
-		if (this.gameType != 2) {
+		if (this.gameType != Manager.CORE_GNOMEFIELD) {
 			if (this.weaponHUD == 1) {
 				this.lifeText.transform.localPosition = this.lifeTextRedPosition;
 			} else if (this.weaponHUD == 2) {
@@ -1136,7 +1136,7 @@ public class OutsideLevel1Manager : GameManager {
 		this.lifeTextSizeChanged = false;
 		this.lifeText.SetCharacterSize(50);
 		this.lifeText.SetColor(this.normalColour);
-		if (this.gameType != 2) {
+		if (this.gameType != Manager.CORE_GNOMEFIELD) {
 			if (this.weaponHUD == 1) {
 				this.lifeText.transform.localPosition = this.lifeTextPosition;
 			} else if (this.weaponHUD == 2) {

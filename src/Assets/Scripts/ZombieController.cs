@@ -87,7 +87,7 @@ public class ZombieController : MonoBehaviour
 		myState = ZOMBIE_STATE.ZOMBIE_RUN;
 		mySprite.SetAnimCompleteDelegate(AnimComplete);
 	    gameManagerObject = GameObject.Find("GameManager");
-		gameManager = (GameManager)gameManagerObject.GetComponent<GameManager>();
+		gameManager = gameManagerObject.GetComponent<GameManager>();
 		deathSound = GetComponent<AudioSource>();
 		
 		// Invincible values
@@ -114,7 +114,7 @@ public class ZombieController : MonoBehaviour
 	{		
 		if(gameManager == null)
 		{
-			gameManager = (GameManager)GameObject.Find("GameManager").GetComponent<GameManager>();
+			gameManager = GameObject.Find("GameManager").GetComponent<GameManager>();
 		}
 		
 		if(mySprite == null)
@@ -381,7 +381,7 @@ public class ZombieController : MonoBehaviour
 						
 						// Not game type 2, not the trolley and not the angry bees (because those kill
 						// multiple zombies at a time, so no need for this little nicety)
-						if((gameManager.GetGameType() != 2)&&(a_weapon != 11)&&(a_weapon != 12))
+						if((gameManager.GetGameType() != Manager.CORE_GNOMEFIELD)&&(a_weapon != 11)&&(a_weapon != 12))
 						{
 							// Change the blood level in the game manager
 							gameManager.ChangeBloodLevel(bloodValue);

@@ -57,15 +57,15 @@ public class EndScreenController : MonoBehaviour {
 
         switch (Manager.Instance().GetGameType())
         {
-            case 0: //Survival
+            case Manager.CORE_DEFAULT: //Survival
                 gameTypeText.Text = "SURVIVAL";
                 highscore = Manager.Instance().survivalHighScore;
 
                 Manager.Instance().openFeint.SubmitHighScore(highscore, "", Manager.Instance().survivalLeaderboardIDString, false);
                 break;
 
-            case 1: //Freakout
-                if (Manager.Instance().GetMapType() == 0)
+            case Manager.CORE_ADVANCED: //Freakout
+                if (Manager.Instance().GetMapType() == GameManager.MAP_TYPE.MAP_STRAIGHT_LINE)
                 {
                     gameTypeText.Text = "FREAKOUT!: OUTSIDE";
                     highscore = Manager.Instance().outsideHighscore;
@@ -81,8 +81,8 @@ public class EndScreenController : MonoBehaviour {
                 }
                 break;
 
-            case 2:
-                if (Manager.Instance().GetMapType() == 0)
+            case Manager.CORE_GNOMEFIELD:
+                if (Manager.Instance().GetMapType() == GameManager.MAP_TYPE.MAP_STRAIGHT_LINE)
                 {
                     gameTypeText.Text = "OH GNOME!: OUTSIDE";
                     highscore = Manager.Instance().gnomefieldOutsideHighscore;
@@ -96,8 +96,8 @@ public class EndScreenController : MonoBehaviour {
                 }
                 break;
 
-            case 3:
-                if (Manager.Instance().GetMapType() == 0)
+            case Manager.CORE_LICH_MASTER:
+                if (Manager.Instance().GetMapType() == GameManager.MAP_TYPE.MAP_STRAIGHT_LINE)
                 {
                     gameTypeText.Text = "LIFE HACKER: OUTSIDE";
                     highscore = Manager.Instance().licheMasterOutsideHighscore;
@@ -160,7 +160,7 @@ public class EndScreenController : MonoBehaviour {
                 sound.Play();
             }
             
-            if (gameType == 0)
+            if (gameType == Manager.CORE_DEFAULT)
             {
                 currentScoreCount += Time.deltaTime * 500;
                 

@@ -10,7 +10,7 @@ public class FastZombieController : ZombieController {
 		currentLife = life = 1;
 
         float side;
-        if (gameManager.GetMapType() == 0)
+        if (gameManager.GetMapType() == GameManager.MAP_TYPE.MAP_STRAIGHT_LINE)
         {
             startSide = ZOMBIE_START_POS.START_LEFT;
             side = Random.Range(-2000f, -1800f);
@@ -43,7 +43,7 @@ public class FastZombieController : ZombieController {
         }
         myTransform.position = new Vector3(side, newY, newZ);
 
-        if(gameManager.GetMapType() == 1)
+        if(gameManager.GetMapType() == GameManager.MAP_TYPE.MAP_CENTRE)
         {
             curHeading = (new Vector3(25,75,75) - myTransform.position).normalized;
         }

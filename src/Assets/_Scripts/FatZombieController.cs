@@ -11,7 +11,7 @@ public class FatZombieController : ZombieController {
 		currentLife = life = 2;
 
         float side;
-        if (gameManager.GetMapType() == 0)
+        if (gameManager.GetMapType() == GameManager.MAP_TYPE.MAP_STRAIGHT_LINE)
         {
             startSide = ZOMBIE_START_POS.START_LEFT;
             side = -750;
@@ -46,7 +46,7 @@ public class FatZombieController : ZombieController {
         myTransform.position = new Vector3(side, newY, newZ);
 
 
-        if (gameManager.GetMapType() == 1)
+        if (gameManager.GetMapType() == GameManager.MAP_TYPE.MAP_CENTRE)
         {
             curHeading = (new Vector3(25, 75, 75) - myTransform.position).normalized;
         }

@@ -82,15 +82,15 @@ public class TrailController : MonoBehaviour {
 	void Start () {
     mowerRunning = false;
     weaponHUD = Manager.Instance().GetWeaponHUD();
-    if (Manager.Instance().GetGameType() == 2) {
+    if (Manager.Instance().GetGameType() == Manager.CORE_GNOMEFIELD) {
       weaponHUD = 1;
     }
     if (weaponHUD == 1) {
-      trail = (TrailRenderer)trailObject.GetComponent<TrailRenderer>();
+      trail = trailObject.GetComponent<TrailRenderer>();
       nanoTrail.gameObject.active = false;
     }
     else if (weaponHUD == 2) {
-      trail = (TrailRenderer)nanoTrail.GetComponent<TrailRenderer>();
+      trail = nanoTrail.GetComponent<TrailRenderer>();
       trailObject.gameObject.active = false;
     }
     myTransform = transform;
@@ -101,7 +101,7 @@ public class TrailController : MonoBehaviour {
     startPos.z = 0;
     startPos.x -= (Screen.width/2);
     startPos.y -= (Screen.height/2);
-    previousPosition = currentPosition = (Vector3)startPos;
+    previousPosition = currentPosition = startPos;
     bulletTimer = 0.1f;
     currentBulletTime = bulletTimer;
     stillTimer = currentStillTime = 0.5f;
@@ -238,7 +238,7 @@ public class TrailController : MonoBehaviour {
     }
 
     gameType = Manager.Instance().GetGameType();
-    if (gameType == 3) {
+    if (gameType == Manager.CORE_LICH_MASTER) {
       souls = new List<SoulScript>();
       GameObject soulTemp = (GameObject)Instantiate(soulPrefab, new Vector3(2000, 1000, 0), Quaternion.identity);
       SoulScript soul = soulTemp.GetComponent<SoulScript>();
@@ -319,7 +319,7 @@ public class TrailController : MonoBehaviour {
                 angle = 0f;
                 firstAngleCheck = true;
               }
-              previousPosition = (Vector3)currentPosition;
+              previousPosition = currentPosition;
               currentPosition = touchPos;
               previousSwipeDirection = swipeDirection;
               previousSwipeDirectionWithDist = swipeDirectionWithDist;
@@ -494,7 +494,7 @@ public class TrailController : MonoBehaviour {
                 angle = 0f;
                 firstAngleCheck = true;
               }
-              previousPosition = (Vector3)currentPosition;
+              previousPosition = currentPosition;
               currentPosition = touchPos;
               previousSwipeDirection = swipeDirection;
               previousSwipeDirectionWithDist = swipeDirectionWithDist;
@@ -619,17 +619,17 @@ public class TrailController : MonoBehaviour {
       bool hasBeenKilled = true;
       if (zombieCollider.gameObject.tag == "Zombie" || zombieCollider.gameObject.tag == "Granny" || zombieCollider.gameObject.tag == "Cat") {
         if (zombieCollider.gameObject.tag == "Zombie") {
-            ZombieController zc = ((ZombieController)zombieCollider.GetComponentInChildren<ZombieController>());
+            ZombieController zc = zombieCollider.GetComponentInChildren<ZombieController>();
             hasBeenKilled = zc.IsKilled();
           zc.KillZombie(1, false);
         }
         else if (zombieCollider.gameObject.tag == "Granny") {
-            GrannyController gc = ((GrannyController)zombieCollider.GetComponentInChildren<GrannyController>());
+            GrannyController gc = zombieCollider.GetComponentInChildren<GrannyController>();
             hasBeenKilled = gc.IsKilled();
           gc.KillZombie(1, false);
         }
         else if (zombieCollider.gameObject.tag == "Cat") {
-            CatController cc = ((CatController)zombieCollider.GetComponentInChildren<CatController>());
+            CatController cc = zombieCollider.GetComponentInChildren<CatController>();
             hasBeenKilled = cc.IsKilled();
           cc.KillCat();
         }
@@ -644,7 +644,7 @@ public class TrailController : MonoBehaviour {
           }
           else {
             InstantiateParticles(splat.position, rads2, false);
-            if (manager.GetCurrentWeapon() == 1 && manager.GetGameType() == 3) {
+            if (manager.GetCurrentWeapon() == 1 && manager.GetGameType() == Manager.CORE_LICH_MASTER) {
               CreateSoul(splat.position);
             }
           }
@@ -1124,7 +1124,7 @@ public class TrailController : MonoBehaviour {
         activeTurretList[i].PrivateUpdate();
       }
     }
-    if (gameType == 3) {
+    if (gameType == Manager.CORE_LICH_MASTER) {
       for (int i = 0; i < activeSouls.Count; i++) {
         activeSouls[i].PrivateUpdate();
       }
