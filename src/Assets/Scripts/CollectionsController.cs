@@ -138,14 +138,14 @@ public class CollectionsController : MonoBehaviour {
 		this.coin18Button.AddInputDelegate(new EZInputDelegate(this.CoinInputDelegate));
 		this.coin19Button.AddInputDelegate(new EZInputDelegate(this.CoinInputDelegate));
 		this.shineList = new List<PackedSprite>();
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.shine);
-		PackedSprite item = gameObject.GetComponent<PackedSprite>();
-		this.shineList.Add(item);
+		GameObject shineObject = (GameObject)UnityEngine.Object.Instantiate(this.shine);
+		PackedSprite shineSprite = shineObject.GetComponent<PackedSprite>();
+		this.shineList.Add(shineSprite);
 		for (int i = 0; i < 18; i++) 
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.shine);
-			item = gameObject.GetComponent<PackedSprite>();
-			this.shineList.Add(item);
+			shineObject = (GameObject)UnityEngine.Object.Instantiate(this.shine);
+			shineSprite = shineObject.GetComponent<PackedSprite>();
+			this.shineList.Add(shineSprite);
 		}
 		Vector3 position = coin1.transform.position;
 		position.z -= 1f;

@@ -255,31 +255,31 @@ public class MainMenuController : MonoBehaviour {
 		else
 		{
 			currentSoundPlayTime = soundPlayTime;
-			int a;
-			a = UnityEngine.Random.Range(0,50);
+			int randomSound;
+			randomSound = UnityEngine.Random.Range(0,50);
 			
-			if( ( a == 0 )||( a == 1 )||( a == 2 ) )
+			if( ( randomSound == 0 )||( randomSound == 1 )||( randomSound == 2 ) )
 			{
 				if( carSound.isPlaying == false )
 				{
 					carSound.Play();
 				}
 			}
-			else if( a == 3 || a == 4 )
+			else if( randomSound == 3 || randomSound == 4 )
 			{
 				if( hornSound.isPlaying == false )
 				{
 					hornSound.Play();
 				}
 			}
-			else if( a == 5 )
+			else if( randomSound == 5 )
 			{
 				if( screamSound.isPlaying == false )
 				{
 					screamSound.Play();
 				}
 			}
-			else if( a == 6 || a == 7 )
+			else if( randomSound == 6 || randomSound == 7 )
 			{
 				if( ambulanceSound.isPlaying == false )
 				{
@@ -377,8 +377,8 @@ public class MainMenuController : MonoBehaviour {
 		}
 		
 		SetUpLoadingScreen();
-		Manager.Instance().SetGameType(0);
-		Manager.Instance().SetMapType(0);
+		Manager.Instance().SetGameType(Manager.CORE_DEFAULT);
+		Manager.Instance().SetMapType(GameManager.MAP_TYPE.MAP_STRAIGHT_LINE);
 		
 		switch( Manager.Instance().GetScene() )
 		{
@@ -399,7 +399,7 @@ public class MainMenuController : MonoBehaviour {
 			ToggleArmory();
 		}
 		
-		Manager.Instance().SetGameType(1);
+		Manager.Instance().SetGameType(Manager.CORE_ADVANCED);
 		panelManager.Dismiss();	
 		panelManager.BringIn("Level Select Panel");
 		
@@ -415,7 +415,7 @@ public class MainMenuController : MonoBehaviour {
 		
 		if( Manager.Instance().GetIsUpdateOnePurchased() )
 		{
-			Manager.Instance().SetGameType(2);
+			Manager.Instance().SetGameType(Manager.CORE_GNOMEFIELD);
 			panelManager.Dismiss();	
 			panelManager.BringIn("Level Select Panel");
 	
@@ -436,7 +436,7 @@ public class MainMenuController : MonoBehaviour {
 		
 		if( Manager.Instance().GetIsUpdateOnePurchased() )
 		{
-			Manager.Instance().SetGameType(3);
+			Manager.Instance().SetGameType(Manager.CORE_LICH_MASTER);
 			panelManager.Dismiss();	
 			panelManager.BringIn("Level Select Panel");
 			
@@ -456,7 +456,7 @@ public class MainMenuController : MonoBehaviour {
 		}
 		
 		SetUpLoadingScreen();
-		Manager.Instance().SetMapType(1);
+		Manager.Instance().SetMapType(GameManager.MAP_TYPE.MAP_CENTRE);
 		
 		switch( Manager.Instance().GetScene() )
 		{
@@ -477,7 +477,7 @@ public class MainMenuController : MonoBehaviour {
 		}
 		
 		SetUpLoadingScreen();
-		Manager.Instance().SetMapType(0);
+		Manager.Instance().SetMapType(GameManager.MAP_TYPE.MAP_STRAIGHT_LINE);
 		
 		switch( Manager.Instance().GetScene() )
 		{
@@ -501,10 +501,10 @@ public class MainMenuController : MonoBehaviour {
 	
 	private void SetRandomQuote()
 	{
-		int a;
-		a = UnityEngine.Random.Range( 0, 80 );
+		int randomQuote;
+		randomQuote = UnityEngine.Random.Range( 0, 80 );
 		
-		switch( a )
+		switch( randomQuote )
 		{
 			case 0:
 				loadingLine1.Text = "PRO TIP HOT SHOT:";
@@ -1150,81 +1150,81 @@ public class MainMenuController : MonoBehaviour {
 	
 	void SetRank()
 	{
-		int a = Manager.Instance().GetTotalZombieKills();
+		int totalKills = Manager.Instance().GetTotalZombieKills();
 		
-		if( a > 2000000 )
+		if( totalKills > 2000000 )
 		{
 			rankText.Text = "BARACK EMBALMER";
 		}
-		else if( a > 1000000 )
+		else if( totalKills > 1000000 )
 		{
 			rankText.Text = "REAPER";
 		}
-		else if( a > 750000 )
+		else if( totalKills > 750000 )
 		{
 			rankText.Text = "DEADONATOR";
 		}
-		else if( a > 500000 )
+		else if( totalKills > 500000 )
 		{
 			rankText.Text = "GATEKEEPER";
 		}
-		else if( a > 400000 )
+		else if( totalKills > 400000 )
 		{
 			rankText.Text = "KEYMASTER";
 		}
-		else if( a > 300000 )
+		else if( totalKills > 300000 )
 		{
 			rankText.Text = "FUNERAL DIRECTOR";
 		}
-		else if( a > 200000 )
+		else if( totalKills > 200000 )
 		{
 			rankText.Text = "MORTUARY AND AUTOPSY SALES MANAGER";
 		}
-		else if( a > 100000 )
+		else if( totalKills > 100000 )
 		{
 			rankText.Text = "APPRENTICE EMBALMER";
 		}
-		else if( a > 80000 )
+		else if( totalKills > 80000 )
 		{
 			rankText.Text = "MORTUARY BEAUTICIAN";
 		}
-		else if( a > 60000 )
+		else if( totalKills > 60000 )
 		{
 			rankText.Text = "UNDERTAKER";
 		}
-		else if( a > 40000 )
+		else if( totalKills > 40000 )
 		{
 			rankText.Text = "ASH WILLIAMS";
 		}
-		else if( a > 20000 )
+		else if( totalKills > 20000 )
 		{
 			rankText.Text = "SHAUN";
 		}
-		else if( a > 10000 )
+		else if( totalKills > 10000 )
 		{
 			rankText.Text = "SECURITY GUARD";
 		}
-		else if( a > 5000 )
+		else if( totalKills > 5000 )
 		{
 			rankText.Text = "GUARD DOG";
 		}
-		else if( a > 1500 )
+		else if( totalKills > 1500 )
 		{
 			rankText.Text = "NEIGHBOURHOOD WATCH";
 		}
-		else if( a > 1000 )
+		else if( totalKills > 1000 )
 		{
 			rankText.Text = "HOUSE SITTER";
 		}
-		else if( a > 500 )
+		else if( totalKills > 500 )
 		{
 			rankText.Text = "NOSY NEIGHBOUR";
 		}
-		else if( a > 200 )
+		else if( totalKills > 200 )
 		{
 			rankText.Text = "GREENTHUMB";
 		}
-		else if( a > 1 )
+		else if( totalKills > 1 )
 		{
 			rankText.Text = "TRAINEE";
 		}

@@ -1033,14 +1033,14 @@ public class TrailController : MonoBehaviour {
   
   void ShootBullet(float yPosition) {
 		manager.ChangeBloodLevel(-10f);
-    Vector3 gnomePosition = new Vector3(520f, yPosition, 0);
+    Vector3 bulletPosition = new Vector3(520f, yPosition, 0);
     if (bulletList.Count == 0) {
-      GameObject bulletTemp = (GameObject)Instantiate(bulletPrefab, gnomePosition, Quaternion.identity);
+      GameObject bulletTemp = (GameObject)Instantiate(bulletPrefab, bulletPosition, Quaternion.identity);
       BulletController bullet = bulletTemp.GetComponent<BulletController>();
       activeBullets.Add(bullet);
     }
     else {
-      bulletList[0].SetUp(gnomePosition, false);
+      bulletList[0].SetUp(bulletPosition, false);
       activeBullets.Add(bulletList[0]);
       bulletList.Remove(bulletList[0]);
     }  
