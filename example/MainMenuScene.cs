@@ -120,8 +120,7 @@ static partial class Scenes
 			if (i < 20)
 			{
 				PackedSprite coin = Child<PackedSprite>(screen.transform, "coin" + i, -400f + (i - 1) % 5 * 120f, 150f - (i - 1) / 5 * 100f);
-				coin.gameObject.AddComponent<UIButton>();
-				UIButton button = coin.GetComponent<UIButton>();
+				UIButton button = coin.gameObject.AddComponent<UIButton>();
 				button.scriptWithMethodToInvoke = collections;
 				button.methodToInvoke = "Coin" + i + "Pressed";
 				typeof(CollectionsController).GetField("coin" + i).SetValue(collections, coin);
