@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -93,19 +96,19 @@ public class MenuTests : Play
 	[Fact]
 	public void TheStartReportsABadNumberAndGoesOn()
 	{
-		System.IO.TextReader stdin = System.Console.In;
-		System.IO.TextWriter stdout = System.Console.Out;
-		System.IO.StringWriter output = new System.IO.StringWriter();
-		System.Console.SetIn(new System.IO.StringReader("wait x\nshow\n"));
-		System.Console.SetOut(output);
+		TextReader stdin = Console.In;
+		TextWriter stdout = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetIn(new StringReader("wait x\nshow\n"));
+		Console.SetOut(output);
 		try
 		{
-			typeof(Session).Assembly.GetType("Program").GetMethod("Main", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+			typeof(Session).Assembly.GetType("Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
 		}
 		finally
 		{
-			System.Console.SetIn(stdin);
-			System.Console.SetOut(stdout);
+			Console.SetIn(stdin);
+			Console.SetOut(stdout);
 		}
 		Assert.Contains("scene: Main Menu", output.ToString());
 	}

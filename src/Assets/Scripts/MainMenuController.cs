@@ -255,8 +255,7 @@ public class MainMenuController : MonoBehaviour {
 		else
 		{
 			currentSoundPlayTime = soundPlayTime;
-			int randomSound;
-			randomSound = UnityEngine.Random.Range(0,50);
+			int randomSound = UnityEngine.Random.Range(0,50);
 			
 			if( ( randomSound == 0 )||( randomSound == 1 )||( randomSound == 2 ) )
 			{
@@ -501,8 +500,7 @@ public class MainMenuController : MonoBehaviour {
 	
 	private void SetRandomQuote()
 	{
-		int randomQuote;
-		randomQuote = UnityEngine.Random.Range( 0, 80 );
+		int randomQuote = UnityEngine.Random.Range( 0, 80 );
 		
 		switch( randomQuote )
 		{
